@@ -65,5 +65,14 @@ namespace Rubik {
 		public void UpdateStatusBar() {
 			statusBar.Text = "Moves: " + Cube.Moves;
 		}
+
+		static void Main() {
+			Form form = new Form();
+			StatusBar statusBar = new StatusBar();
+			form.ClientSize = new Size(240, 294);
+			form.Controls.Add(new RubikPanel(statusBar));
+			form.Controls.Add(statusBar);
+			Application.Run(form);
+		}
 	}
 }
