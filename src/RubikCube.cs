@@ -5,7 +5,7 @@ using System.Drawing.Drawing2D;
 namespace Rubik {
 	public class RubikCube {
 		int[][] stickers = new int[54][];
-		Color[] colors = {Color.Red, Color.Yellow, Color.Blue, Color.Orange, Color.White, Color.Green};
+		Brush[] brushes = {Brushes.Red, Brushes.Yellow, Brushes.Blue, Brushes.Orange, Brushes.White, Brushes.Green};
 		// The faces +x, +y and +z, each mapping its next two axes onto the panel.
 		Matrix[] faces = {new Matrix(0, -20, -17, 10, 171, 166), new Matrix(-17, 10, 17, 10, 120, 76),
 			new Matrix(17, 10, 0, -20, 69, 166)};
@@ -38,7 +38,7 @@ namespace Rubik {
 				if (a >= 0) {
 					Rectangle r = new Rectangle(s[(a + 1) % 3] - 1, s[(a + 2) % 3] - 1, 2, 2);
 					g.Transform = faces[a];
-					g.FillRectangle(new SolidBrush(colors[k / 9]), r);
+					g.FillRectangle(brushes[k / 9], r);
 					g.DrawRectangle(pen, r);
 				}
 			}
