@@ -60,8 +60,8 @@ namespace Rubik {
 			}
 			PointF p = Map(x, y);
 			float du = p.X - start.X, dv = p.Y - start.Y;
-			bool alongB = Math.Abs(du) > Math.Abs(dv);
-			int n = (int)Math.Round((alongB ? du : -dv) / 3) & 3, turn = 4 - quarters;
+			bool alongU = Math.Abs(du) > Math.Abs(dv);
+			int n = (int)Math.Round((alongU ? du : -dv) / 3) & 3, turn = 4 - quarters;
 			// Undo the last turn, then make this one.
 			for (int t = 0; t < 2; t++) {
 				int i = (axis + 1) % 3, j = (axis + 2) % 3;
@@ -72,8 +72,8 @@ namespace Rubik {
 						s[j] = v;
 					}
 				}
-				axis = (face + (alongB ? 2 : 1)) % 3;
-				layer = (int)Math.Round((alongB ? start.Y : start.X) / 2);
+				axis = (face + (alongU ? 2 : 1)) % 3;
+				layer = (int)Math.Round((alongU ? start.Y : start.X) / 2);
 				turn = quarters = n;
 			}
 		}
